@@ -1,0 +1,10 @@
+namespace Obdatec
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    public class AssemblyCreate
+    {
+    }
+
+}

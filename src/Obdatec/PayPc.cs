@@ -1,0 +1,11 @@
+namespace Obdatec
+{
+    /// <summary>
+    /// Desktop uses every PayBase default.
+    /// </summary>
+    class PayPc:PayBase
+    {
+    }
+    
+
+}

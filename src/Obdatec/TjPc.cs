@@ -1,0 +1,11 @@
+namespace Obdatec
+{
+    /// <summary>
+    /// Desktop uses every TjBase default.
+    /// </summary>
+    class TjPc:TjBase
+    {
+
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace Obdatec
+{
+    /// <summary>
+    /// Desktop uses every ToolBase default.
+    /// </summary>
+    class ToolPc : ToolBase
+    {
+
+    }
+}
