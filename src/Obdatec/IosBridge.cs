@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Newtonsoft.Json;
 using Obdatec.Extend;
 using UnityEngine;
 
@@ -28,8 +30,7 @@ namespace Obdatec
             [DllImport("__Internal")]
             public static extern void TJCustomEvent(string eventId);
             /// <summary>
-            /// TJCustomEvent3 has no wrapper here, so only the one and two argument events reach
-            /// native code.
+            /// TJCustomEvent3 takes the attributes as one JSON object string.
             /// </summary>
             [DllImport("__Internal")]
             public static extern void TJCustomEvent2(string eventId, string label);
@@ -104,6 +105,14 @@ namespace Obdatec
         }
 
         /// <summary>
+        /// 打开广告并指定位置大小；原生接口没有带位置大小的入口，按原生布局打开
+        /// </summary>
+        public void OpenAd(string adName, int width, int height, int x, int y)
+        {
+            IOSADInterface.OpenAd(adName);
+        }
+
+        /// <summary>
         /// 关闭广告
         /// </summary>
         public void CloseAd(string adName)
@@ -131,6 +140,16 @@ namespace Obdatec
         public void TJCustomEvent(string eventId, string label)
         {
             IOSADInterface.TJCustomEvent2(eventId, label);
+        }
+
+        /// <summary>
+        /// 自定义事件
+        /// </summary>
+        /// <param name="eventId"></param>
+        /// <param name="attributes"></param>
+        public void TJCustomEvent(string eventId, Dictionary<string, string> attributes)
+        {
+            IOSADInterface.TJCustomEvent3(eventId, JsonConvert.SerializeObject(attributes));
         }
 
 

@@ -1,0 +1,6 @@
+public class Timer
+{
+    public static bool checker;
+    public static bool isRestart;
+    public static bool isOpenAd;
+}

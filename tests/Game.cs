@@ -1,0 +1,34 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine's state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// A fresh engine with the level scene installed, a fresh save folder and the platform given.
+static class Game
+{
+    public static GameManager Start(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, string saved = null)
+    {
+        Fresh(platform);
+        if (saved != null) PlayerPrefs.SetString("last", saved);
+        Level.Install();
+        SceneManager.LoadScene(0);
+        Level.Run(3);
+        return GameManager.instance;
+    }
+
+    public static void Fresh(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+    {
+        Host.Reset();
+        Application.platform = platform;
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        PlayerMovment.isExistExitPanel = false;
+    }
+
+    // The arguments of each call the Java side got under that name.
+    public static object[][] Java(string method) =>
+        AndroidJavaObject.calls.Where(c => c.method == method).Select(c => c.args).ToArray();
+}
