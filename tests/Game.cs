@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -10,10 +11,10 @@ using Xunit;
 // A fresh engine with the level scene installed, a fresh save folder and the platform given.
 static class Game
 {
-    public static GameManager Start(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, string saved = null)
+    public static GameManager Start(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, Action prepare = null)
     {
         Fresh(platform);
-        if (saved != null) PlayerPrefs.SetString("last", saved);
+        prepare?.Invoke();
         Level.Install();
         SceneManager.LoadScene(0);
         Level.Run(3);
@@ -27,6 +28,9 @@ static class Game
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         PlayerMovment.isExistExitPanel = false;
     }
+
+    public static void Hit(GameObject target, string colliderName) =>
+        target.SendMessage("OnTriggerEnter", GameObject.Find(colliderName).GetComponent<Collider>());
 
     // The arguments of each call the Java side got under that name.
     public static object[][] Java(string method) =>
