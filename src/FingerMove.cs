@@ -36,17 +36,17 @@ public class FingerMove : MonoBehaviour
                 // snap to the finger.
                 deltaX = mousePos3D.x - transform.position.x;
                 deltaZ = mousePos3D.z - transform.position.z;
-
-                // y is forced to 0, which keeps the object on the ground plane.
-                rb.MovePosition(new Vector3(mousePos3D.x - deltaX, 0, mousePos3D.z - deltaZ));
             }
-            else if (Input.GetMouseButtonUp(0))
-            {
-                firstdown = false;
-                rb.velocity = Vector3.zero;
-                Cube.SetActive(false);
 
-            }
+            // y is forced to 0, which keeps the object on the ground plane.
+            rb.MovePosition(new Vector3(mousePos3D.x - deltaX, 0, mousePos3D.z - deltaZ));
+        }
+        else if (Input.GetMouseButtonUp(0))
+        {
+            firstdown = false;
+            rb.velocity = Vector3.zero;
+            Cube.SetActive(false);
+
         }
     }
 }
