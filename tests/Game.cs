@@ -32,6 +32,9 @@ static class Game
     public static void Hit(GameObject target, string colliderName) =>
         target.SendMessage("OnTriggerEnter", GameObject.Find(colliderName).GetComponent<Collider>());
 
+    // The names of the calls the Java side got, in order.
+    public static string[] JavaMethods() => AndroidJavaObject.calls.Select(c => c.method).ToArray();
+
     // The arguments of each call the Java side got under that name.
     public static object[][] Java(string method) =>
         AndroidJavaObject.calls.Where(c => c.method == method).Select(c => c.args).ToArray();
