@@ -12,12 +12,7 @@ public class PlatformTests
     [Fact]
     public void J23_ManagersRouteByPlatformAndOutliveScenes()
     {
-        Game.Fresh();
-        CallEachManager();
-        Assert.Empty(Game.JavaMethods());
-        Game.Fresh(RuntimePlatform.Android);
-        CallEachManager();
-        Assert.Equal(new[] { "closeAd", "useCDKey", "isPayReady", "startLevel", "Privacy" }, Game.JavaMethods());
+        Assert.Equal(new[] { "closeAd", "useCDKey", "isPayReady", "startLevel", "Privacy" }, AndroidCalls(CallEachManager));
 
         ADManager ads = ADManager.Instance;
         Host.SetBuildList(new[] { "a", "b" }, i => { });
@@ -28,6 +23,17 @@ public class PlatformTests
         UnityEngine.Object.Destroy(ads.gameObject);
         Level.Run(1);
         Assert.NotSame(ads, ADManager.Instance);
+    }
+
+    // The Java calls that the given calls make on Android, after none on Pc.
+    static string[] AndroidCalls(Action calls)
+    {
+        Game.Fresh();
+        calls();
+        Assert.Empty(Game.JavaMethods());
+        Game.Fresh(RuntimePlatform.Android);
+        calls();
+        return Game.JavaMethods();
     }
 
     static void CallEachManager()
@@ -184,12 +190,7 @@ public class PlatformTests
     [Fact]
     public void J28_ToolCallsReachAndroidOnly()
     {
-        Game.Fresh();
-        CallTool();
-        Assert.Empty(Game.JavaMethods());
-        Game.Fresh(RuntimePlatform.Android);
-        CallTool();
-        Assert.Equal(new[] { "applicationExit", "setKeyEnable", "Privacy" }, Game.JavaMethods());
+        Assert.Equal(new[] { "applicationExit", "setKeyEnable", "Privacy" }, AndroidCalls(CallTool));
     }
 
     static void CallTool()
