@@ -44,8 +44,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public struct LayerMask
@@ -83,7 +81,7 @@ namespace UnityEngine
                 if (t < 0 || t > maxDistance || t >= best) continue;
                 if (c is BoxCollider box && (Math.Abs(p.x - at.x) > box.size.x / 2 || Math.Abs(p.z - at.z) > box.size.z / 2)) continue;
                 best = t;
-                hitInfo = new RaycastHit { point = p, collider = c, distance = t };
+                hitInfo = new RaycastHit { point = p };
             }
             return best < float.MaxValue;
         }
