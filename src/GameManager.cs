@@ -253,13 +253,6 @@ public class GameManager : MonoBehaviour
     public void FadeToScene(string sceneName)
     {
 
-        // The "lv11" name is sent to "lv1" instead of loading its own scene.
-        if (sceneName == "lv11")
-        {
-            sceneName = "lv1";
-        }
-
-
 
         SceneLoadManager.LoadScene(sceneName);
     }

@@ -19,11 +19,13 @@ public class LevelFlowTests
     [Fact]
     public void J1_SavedLevelIsResumed()
     {
-        GameManager game = Game.Start(prepare: () => PlayerPrefs.SetString("last", "lv3"));
-        Assert.Equal("lv3", SceneManager.GetActiveScene().name);
-        Assert.Equal("3", game.CurrentLv.text);
-        Assert.Equal("4", game.NextLv.text);
-        Assert.Equal("关卡 3\n 顺利通过", game.PassedLv.text);
+        Game.Start(prepare: () => PlayerPrefs.SetString("last", "lv11"));
+        Level.Run(5);
+        GameManager game = GameManager.instance;
+        Assert.Equal("lv11", SceneManager.GetActiveScene().name);
+        Assert.Equal("11", game.CurrentLv.text);
+        Assert.Equal("12", game.NextLv.text);
+        Assert.Equal("关卡 11\n 顺利通过", game.PassedLv.text);
     }
 
     [Fact]

@@ -29,11 +29,11 @@ namespace Obdatec
             public static extern void ShockPhone();
             [DllImport("__Internal")]
             public static extern void TJCustomEvent(string eventId);
+            [DllImport("__Internal")]
+            public static extern void TJCustomEvent2(string eventId, string label);
             /// <summary>
             /// TJCustomEvent3 takes the attributes as one JSON object string.
             /// </summary>
-            [DllImport("__Internal")]
-            public static extern void TJCustomEvent2(string eventId, string label);
             [DllImport("__Internal")]
             public static extern void TJCustomEvent3(string eventId, string jsonMap);
 
