@@ -134,10 +134,10 @@ public class PlayerMovment : MonoBehaviour
     {
         if (other.tag == "Enemy")
         {
-            // Any one enemy leaving turns attraction off for every enemy still in the set.
-            enemyMove = false;
-
             listOfEnemies.Remove(other.gameObject);
+            // Attraction goes off once no enemy is left in the set.
+            enemyMove = listOfEnemies.Count > 0;
+
             other.gameObject.layer = 10;
         }
 
@@ -150,19 +150,19 @@ public class PlayerMovment : MonoBehaviour
         RaycastHit hit;
         Ray ray = mainCamera.ScreenPointToRay(Input.mousePosition);
 
+        if (Input.GetMouseButtonUp(0))
+        {
+            isTurning = false;
+        }
+
         // The raycast only hits groundLayer within 100 units; when the pointer is off the ground,
-        // input is ignored, including the release.
+        // input is ignored, except the release above.
         if (Physics.Raycast(ray, out hit, 100f, groundLayer))
         {
             if (Input.GetMouseButtonDown(0))
             {
                 isTurning = true;
                 playerOffset = transform.position - hit.point;
-            }
-
-            if (Input.GetMouseButtonUp(0))
-            {
-                isTurning = false;
             }
 
             if (isTurning)

@@ -21,8 +21,8 @@ public class particleAttractorSelf : MonoBehaviour
         m_Particles = new ParticleSystem.Particle[ps.main.maxParticles];
         numParticlesAlive = ps.GetParticles(m_Particles);
         float step = speed * Time.deltaTime;
-        // The i + 1 bound keeps the read of the following particle inside the buffer.
-        for (int i = 0; i < numParticlesAlive && i + 1 < m_Particles.Length; i++)
+        // The i + 1 bound keeps the read of the following particle among the live ones.
+        for (int i = 0; i + 1 < numParticlesAlive; i++)
         {
             // Each particle is drawn toward the next one in the buffer, which pulls the system
             // inward on itself.

@@ -20,8 +20,9 @@ public class rotation : MonoBehaviour {
 
     public void clickOn()
     {
-        // Calling this while already enabled starts a second repeat, which doubles the rotation
+        // The running repeat is cancelled first, so calling this while already rotating keeps the
         // rate.
+        CancelInvoke();
         InvokeRepeating("rotate", 0.0f, 0.0167f);
     }
 

@@ -230,6 +230,7 @@ public class InLevelTests
         Level.Run(30);
         Assert.Equal(y, spinner.transform.localEulerAngles.y, 3);
         spinner.clickOn();
+        spinner.clickOn();
         Level.Run(30);
         Assert.InRange(spinner.transform.localEulerAngles.y - y, 29, 31);
     }

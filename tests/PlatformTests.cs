@@ -55,6 +55,9 @@ public class PlatformTests
         Assert.Equal(1, AudioListener.volume);
         ADManager.Instance.VideoCallBack("level_win#true");
         Assert.Single(results);
+
+        Application.platform = RuntimePlatform.WindowsPlayer;
+        ADManager.Instance.OpenAd("banner");
     }
 
     [Fact]
@@ -85,6 +88,11 @@ public class PlatformTests
         Assert.Equal(new object[] { "ys", 540, 150, 0, 0 }, Game.Java("openYsAd")[0]);
         Assert.Equal(new object[] { "ys", 3 }, Game.Java("isAdBeOpenInLevel")[0]);
 
+        ads.OpenAd("video", first => ads.OpenAd("video", results.Add));
+        ads.VideoCallBack("video#true");
+        ads.VideoCallBack("video#false");
+        Assert.Equal(new[] { true, true, false }, results);
+
         Application.platform = RuntimePlatform.WindowsEditor;
         AndroidJavaObject.Answer("isAdReady", false);
         Assert.True(ads.IsAdReady("ys"));
@@ -104,13 +112,17 @@ public class PlatformTests
         pay.PayCheckCallBack("1#ok");
         pay.PayCheckCallBack("1#again");
         Assert.Equal(new[] { "ok1" }, paid);
+        pay.OrderPay(4, (msg, code) => pay.OrderPay(5, (retry, again) => paid.Add(retry)));
+        pay.PayCheckCallBack("0#failed");
+        pay.PayCheckCallBack("1#retried");
+        Assert.Equal(new[] { "ok1", "retried" }, paid);
 
         AndroidJavaObject.Answer("getGiftCtrlFlagUse", 2);
         AndroidJavaObject.Answer("getDefaultFeeInfo", "fee");
         pay.OpenExitGame();
         pay.OpenMoreGame();
         Assert.Equal((2, false, false, false, "fee"), (pay.GetGiftCtrlFlagUse(7), pay.IsSupportExit(), pay.IsMoreGameBtn(), pay.IsPayReady(), pay.GetDefaultFeeInfo()));
-        Assert.Equal(new[] { "openExitGame", "openMoreGame", "getGiftCtrlFlagUse", "isSupportExit", "isMoreGameBtn", "isPayReady", "getDefaultFeeInfo" }, Game.JavaMethods().Skip(3));
+        Assert.Equal(new[] { "openExitGame", "openMoreGame", "getGiftCtrlFlagUse", "isSupportExit", "isMoreGameBtn", "isPayReady", "getDefaultFeeInfo" }, Game.JavaMethods().Skip(5));
 
         Game.Fresh();
         pay = PayManager.Instance;

@@ -54,11 +54,14 @@ namespace Obdatec
         public void OpenAd(string adName , Action <bool> callBackFun = null)
         {
             Debug.Log("ADManger OpenAd : " +adName);
-            // On a Windows player the callback is queued but no ad is opened, so it fires only if
-            // VideoCallBack arrives from elsewhere.
+            // On a Windows player a given callback is queued but no ad is opened, so it fires only
+            // if VideoCallBack arrives from elsewhere.
             if (Application.platform == RuntimePlatform.WindowsPlayer)
             {
-                AddCallBackFun(adName, callBackFun);
+                if (callBackFun != null)
+                {
+                    AddCallBackFun(adName, callBackFun);
+                }
                 return;
             }
             // Muting and the isOpenAd flag are set only when a callback is given; VideoCallBack
@@ -153,11 +156,12 @@ namespace Obdatec
 
             if (callFunDt.ContainsKey(adName))
             {
-                // All chained callbacks run, then the entry is removed so they never fire twice;
-                // an unknown name is ignored.
-                callFunDt[adName](isFinish);
+                // The entry is removed before all chained callbacks run, so they never fire twice
+                // and an ad opened again from a callback keeps its own; an unknown name is ignored.
+                Action<bool> callBackFun = callFunDt[adName];
                 callFunDt[adName] = null; // 删除委托
                 callFunDt.Remove(adName);
+                callBackFun(isFinish);
             }
         }
         private Dictionary<string, Action<bool>> callFunDt = new Dictionary<string, Action<bool>>();

@@ -130,9 +130,11 @@ namespace Obdatec
             string[] paramDt = param.Split('#');
             int code = Convert.ToInt32(paramDt[0]);
             string msg = paramDt[1];
-            payCallFun(msg, code);
-            // Cleared after the call so a repeated result does not fire the same callback twice.
+            // Cleared before the call so a repeated result does not fire the same callback twice,
+            // and an order placed from the callback keeps its own.
+            Action<string, int> callFun = payCallFun;
             payCallFun = null;
+            callFun(msg, code);
         }
     }
 }
