@@ -98,10 +98,10 @@ public class GameManager : MonoBehaviour
     private void Start()
     {
         MonoSingleton<ADManager,ADBase>.Instance.OpenAd("banner");
-        CheckAdIsAeady();
+        CheckAdIsReady();
 
         MonoSingleton<ToolManager,ToolBase>.Instance.SetKeyEnable();
-        GameObject WinBar = GameObject.Find("WinBar").gameObject;
+        GameObject WinBar = GameObject.Find("WinBar");
         WinBar.transform.position = new Vector3(WinBar.transform.position.x + 8, WinBar.transform.position.y, WinBar.transform.position.z);
     }
     /// <summary>
@@ -111,9 +111,9 @@ public class GameManager : MonoBehaviour
     {
         // Checks again when the object is re-enabled, so the continue button matches the current
         // ad state.
-        CheckAdIsAeady();
+        CheckAdIsReady();
     }
-    private void CheckAdIsAeady()
+    private void CheckAdIsReady()
     {
         level_fail_mfzsIsAdReady = MonoSingleton<ADManager,ADBase>.Instance.IsAdReady("level_fail_mfzs");
 
@@ -237,7 +237,7 @@ public class GameManager : MonoBehaviour
         // Index plus 2 equal to 61 means the current scene has index 59; it wraps back to level 1.
         if (SceneManager.GetActiveScene().buildIndex + 2 == 61)
         {
-            PlayerPrefsManager.SetString("last", "lv" + 1.ToString());
+            PlayerPrefsManager.SetString("last", "lv1");
 
             SceneLoadManager.LoadScene(0);
 
