@@ -6,15 +6,14 @@ public class SceneLoadManager : MonoBehaviour
     /// <summary>
     /// The build index comes from the digits in the name, so "lv12" is reported as "Level12".
     /// </summary>
-    public static void LoadScene(string sceneNamee)
+    public static void LoadScene(string sceneName)
     {
 
-        SceneManager.LoadScene(sceneNamee);
+        SceneManager.LoadScene(sceneName);
 
-        string sceneName = "1";
-        sceneName = System.Text.RegularExpressions.Regex.Replace(sceneNamee, "[^0-9]+", "");
-        Debug.Log("sceneName" + sceneName);
-        Obdatec.Extend.MonoSingleton<Obdatec.TjManager,Obdatec.TjBase>.Instance.StartLevel("Level"+ sceneName.ToString());
+        string levelNumber = System.Text.RegularExpressions.Regex.Replace(sceneName, "[^0-9]+", "");
+        Debug.Log("sceneName" + levelNumber);
+        Obdatec.Extend.MonoSingleton<Obdatec.TjManager,Obdatec.TjBase>.Instance.StartLevel("Level"+ levelNumber);
     }
 
     /// <summary>
