@@ -413,8 +413,7 @@ namespace Obdatec
         public override string GetPrjid()
         {
 
-            string retStr = AndroidBridge.Instance.CallFun<string>("getPrjid");
-            return retStr;
+            return AndroidBridge.Instance.CallFun<string>("getPrjid");
         }
 
         /// <summary>
@@ -423,8 +422,7 @@ namespace Obdatec
         /// <returns></returns>
         public override string GetAppid()
         {
-            string retStr = AndroidBridge.Instance.CallFun<string>("getAppid");
-            return retStr;
+            return AndroidBridge.Instance.CallFun<string>("getAppid");
         }
 
         /// <summary>
@@ -443,8 +441,7 @@ namespace Obdatec
         /// <returns></returns>
         public override string GetUuid()
         {
-            string retStr = AndroidBridge.Instance.CallFun<string>("getUuid");
-            return retStr;
+            return AndroidBridge.Instance.CallFun<string>("getUuid");
         }
 
         /// <summary>
@@ -453,8 +450,7 @@ namespace Obdatec
         /// <returns></returns>
         public override string GetImsi()
         {
-            string retStr = AndroidBridge.Instance.CallFun<string>("getImsi");
-            return retStr;
+            return AndroidBridge.Instance.CallFun<string>("getImsi");
         }
         /// <summary>
         /// 获取安卓id
@@ -462,8 +458,7 @@ namespace Obdatec
         /// <returns></returns>
         public override string GetImei()
         {
-            string retStr = AndroidBridge.Instance.CallFun<string>("getImei");
-            return retStr;
+            return AndroidBridge.Instance.CallFun<string>("getImei");
         }
         #endregion
 
