@@ -18,9 +18,9 @@ public class PowerHole : MonoBehaviour
     {
         // GetComponentsInChildren also returns the parent transform; halving the count sets the
         // bar's maximum, e.g. 21 transforms gives 10.
-        Transform[] Enemes =  ListOfEnemies.GetComponentsInChildren<Transform>();
+        Transform[] enemies =  ListOfEnemies.GetComponentsInChildren<Transform>();
 
-        ProwerBar.Initialize(0, Enemes.Length/2);
+        ProwerBar.Initialize(0, enemies.Length/2);
         waitTime = startWaitTime;
 
         print(ProwerBar.MyMaxValue);
