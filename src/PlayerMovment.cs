@@ -16,7 +16,7 @@ public class PlayerMovment : MonoBehaviour
     private bool allowControl = true;
     Vector3 playerOffset;
     Transform jumpingPart;
-    bool isTurning;
+    bool isDragging;
     public PowerHole Powerbar;
     public void AllowControlPlayer(bool value)
     {
@@ -152,7 +152,7 @@ public class PlayerMovment : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0))
         {
-            isTurning = false;
+            isDragging = false;
         }
 
         // The raycast only hits groundLayer within 100 units; when the pointer is off the ground,
@@ -161,11 +161,11 @@ public class PlayerMovment : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(0))
             {
-                isTurning = true;
+                isDragging = true;
                 playerOffset = transform.position - hit.point;
             }
 
-            if (isTurning)
+            if (isDragging)
             {
                 transform.position = Vector3.Lerp(transform.position, hit.point + playerOffset, sensitivity);
             }
